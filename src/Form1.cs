@@ -251,20 +251,6 @@ namespace Garvozo
         private void Data_RecFisEvent(byte[] ReceCache, int DataLength)
         {
             int i = 0;
-            // Any reply starting with '^' also updates checkBox5: 'M' next means manual, anything
-            // else means automatic. This runs before the source-switch messages further down,
-            // which also start with '^'.
-            if (ReceCache[i] == '^')
-            {
-                if (ReceCache[1] == 'M')
-                {                  
-                    checkBox5.Checked = false;                     
-                }
-                else
-                {
-                    checkBox5.Checked = true;
-                }
-            }
             // Version text runs from offset 4 up to a CR. With no CR in the 1024-byte buffer the
             // loop runs off the end and the exception is swallowed by the caller.
             if (ReceCache[i] == 'V' && ReceCache[i + 1] == 'E' && ReceCache[i + 2] == 'R')
@@ -445,6 +431,20 @@ namespace Garvozo
                 {
                         VGAbtn.Enabled = true;
                         HDMIbtn.Enabled = true;                                    
+                }
+                // Any other reply starting with '^' is a mode answer and updates checkBox5: 'M'
+                // next means manual, anything else means automatic. The source-switch messages
+                // above also start with '^' and leave it alone.
+                else if (ReceCache[i] == '^')
+                {
+                    if (ReceCache[1] == 'M')
+                    {
+                        checkBox5.Checked = false;
+                    }
+                    else
+                    {
+                        checkBox5.Checked = true;
+                    }
                 }
             }                                                                   
         }
@@ -704,9 +704,7 @@ namespace Garvozo
             cbbDBaudRate.DataSource = list;
             cbbDBaudRate.DisplayMember = "Key";
             cbbDBaudRate.ValueMember = "Value";
-            // SelectedItem is given an int that is not in the list, so the selection does not
-            // change.
-            cbbDBaudRate.SelectedItem = 4;
+            cbbDBaudRate.SelectedIndex = 4;
 
             try
             {
@@ -1448,18 +1446,19 @@ namespace Garvozo
 
 
         /// <summary>
-        /// VGAbox and HDMIbox clear each other so at most one is ticked. Clearing the other box
-        /// fires its handler, which then clears this box too, so ticking either ends with both
-        /// clear.
+        /// VGAbox and HDMIbox clear each other so at most one is ticked. Only ticking a box clears
+        /// the other, so the box just ticked stays ticked.
         /// </summary>
         private void VGAbox_CheckedChanged(object sender, EventArgs e)
         {
-            HDMIbox.Checked = false;
+            if (VGAbox.Checked)
+                HDMIbox.Checked = false;
         }
 
         private void HDMIbox_CheckedChanged(object sender, EventArgs e)
         {
-            VGAbox.Checked = false;
+            if (HDMIbox.Checked)
+                VGAbox.Checked = false;
         }
 
 

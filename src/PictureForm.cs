@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace Garvozo
+{
+    public class PictureForm : Form
+    {
+    }
+}
