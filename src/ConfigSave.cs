@@ -147,7 +147,9 @@ namespace Garvozo
                 XmlDocument doc = new XmlDocument();
                 // Without a resolver, loading fetches no external DTDs or entities.
                 doc.XmlResolver = null;
-                doc.Load(Path);
+                // Loaded from the same file that File.Exists tested, not from a URL made of Path.
+                using (FileStream stream = File.OpenRead(Path))
+                    doc.Load(stream);
                 XmlNode root = doc.SelectSingleNode("OrderClass");//查找<OrderClass>
                 XmlNodeList nodes = root.ChildNodes; //获取根节点的所有子节点
                 // Fields are set one by one, so if a node throws, the fields before it keep their
@@ -202,7 +204,8 @@ namespace Garvozo
                 }
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
-                doc.Load(Path);
+                using (FileStream stream = File.OpenRead(Path))
+                    doc.Load(stream);
                 XmlNode root = doc.SelectSingleNode("OrderClass");//查找<OrderClass>
                 XmlNodeList nodes = root.ChildNodes; //获取根节点的所有子节点
                 // Only child elements already in the file are updated. A missing element is not

@@ -4,7 +4,7 @@ using System.Text;
 namespace Garvozo
 {
     /// <summary>
-    /// 设备命令: builds each command frame that Form1 sends to the device. All text is ASCII and
+    /// Builds each command frame that Form1 sends to the device. All text is ASCII and
     /// every frame ends with CR.
     /// </summary>
     public static class OrderClass

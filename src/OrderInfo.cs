@@ -1,7 +1,7 @@
 namespace Garvozo
 {
     /// <summary>
-    /// 配置: the hex flag, both display commands and the two internal EDID boxes, as ConfigSave
+    /// The hex flag, both display commands and the two internal EDID boxes, as ConfigSave
     /// keeps them in XML.
     /// </summary>
     public class OrderInfo

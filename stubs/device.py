@@ -5,7 +5,7 @@ pseudo-terminal. The real device can't be had here.
 It makes its own pseudo-terminal, keeps the slave end open itself and links it as --link (default
 /dev/ttyS99), so the program's port list shows it. A frame is what arrives without a pause. It holds
 its settings frame, both command frames, its switching mode, its selected input and its loader
-state, and writes them to DIR/state.json after each change; each EDID goes to
+state, and writes them with the count of frames it took to DIR/state.json after each frame; each EDID goes to
 DIR/edid_vga.bin or DIR/edid_hdmi.bin, each firmware image to DIR/firmware.bin.
 DIR/control.json, read at each frame, may say which inputs carry a signal ({"signals": ["VGA"]},
 both when absent) and how many answers a Read gets ({"read_answers": 2}, 3 when absent).
@@ -35,6 +35,7 @@ class Device:
         self.command1 = b"&1C,00,\r"
         self.command2 = b"&2C,00,\r"
         self.loader = None        # None, "wait" (handshake and length) or "data"
+        self.frames = 0           # frames received outside the loader's data
         self.expected = 0
         self.image = bytearray()
         self.save_state()
@@ -47,7 +48,7 @@ class Device:
             return {}
 
     def save_state(self):
-        state = {"mode": self.mode, "input": self.input, "loader": self.loader,
+        state = {"mode": self.mode, "input": self.input, "loader": self.loader, "frames": self.frames,
                  "settings": self.settings.decode("latin-1"),
                  "command1": self.command1.decode("latin-1"),
                  "command2": self.command2.decode("latin-1")}
@@ -61,17 +62,16 @@ class Device:
             f.write(data)
 
     def send(self, data):
+        self.save_state()
         os.write(self.fd, data)
 
     def select_input(self, name):
         self.input = name
-        self.save_state()
         signals = self.control().get("signals", ["VGA", "HDMI"])
         self.send(b"^" + name.encode() + b" signal!\r" if name in signals else b"^No Signal Input!\r")
 
     def set_mode(self, mode):
         self.mode = mode
-        self.save_state()
         self.send(b"^" + mode.encode() + b"!\r")
 
     def read_config(self):
@@ -95,7 +95,6 @@ class Device:
                 self.expected = int.from_bytes(frame, "big") - 6
                 self.image = bytearray()
                 self.loader = "data"
-                self.save_state()
                 self.send(b"OK\r")
             return
         commands = {b"HD+VER?\r": lambda: self.send(b"VER:" + self.version.encode() + b"\r"),
@@ -109,34 +108,29 @@ class Device:
             commands[frame]()
         elif frame == b"HD+RESET\r":
             self.loader = "wait"
-            self.save_state()
         elif frame.startswith(b"HD+EdidW1") or frame.startswith(b"HD+EdidW3"):
             if frame.endswith(b"\r"):
                 self.store("edid_vga.bin" if frame[8:9] == b"1" else "edid_hdmi.bin", frame[9:-1])
                 self.send(b"OK\r")
         elif frame.startswith(b"&1C,") and self.command_frame(frame):
             self.command1 = frame
-            self.save_state()
             self.send(b"OK\r")
         elif frame.startswith(b"&2C,") and self.command_frame(frame):
             self.command2 = frame
-            self.save_state()
             self.send(b"OK\r")
         elif frame.startswith(b"&SETL,") and len(frame) == 13 and frame[6:12].isdigit() and frame.endswith(b"\r"):
             self.settings = frame
-            self.save_state()
             self.send(b"OK\r")
 
     def data(self, chunk):
         """Loader data: whole sectors, each acknowledged; after the last the image is kept."""
         before = len(self.image) // SECTOR
         self.image += chunk
-        for _ in range(len(self.image) // SECTOR - before):
-            self.send(b"OK\r")
         if len(self.image) >= self.expected:
             self.store("firmware.bin", bytes(self.image[:self.expected]))
             self.loader = None
-            self.save_state()
+        for _ in range(len(self.image) // SECTOR - before):
+            self.send(b"OK\r")
 
     def run(self):
         pending = b""
@@ -150,7 +144,9 @@ class Device:
                     pending += chunk
             elif pending:
                 frame, pending = pending, b""
+                self.frames += 1
                 self.frame(frame)
+                self.save_state()
 
 
 def main():
@@ -167,7 +163,7 @@ def main():
     os.symlink(os.ttyname(slave), args.link)
 
     def stop(*_):
-        if os.path.islink(args.link):
+        if os.path.islink(args.link) and os.readlink(args.link) == os.ttyname(slave):
             os.remove(args.link)
         sys.exit(0)
     signal.signal(signal.SIGTERM, stop)
