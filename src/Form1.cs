@@ -839,6 +839,8 @@ namespace Garvozo
             orderInfo.IsHex = checkBox1.Checked;
             orderInfo.PowerOn = tbVideoDetect.Text;
             orderInfo.PowerOnReturn = tbVideoUndetct.Text;
+            orderInfo.DCC_VGA = cbEdidVGA.Checked;
+            orderInfo.DCC_HDMI = cbEdidHDMI.Checked;
 
             ConfigSave.Write(FilePath, orderInfo);
             Environment.Exit(Environment.ExitCode);
