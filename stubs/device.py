@@ -5,8 +5,9 @@ pseudo-terminal. The real device can't be had here.
 It makes its own pseudo-terminal, keeps the slave end open itself and links it as --link (default
 /dev/ttyS99), so the program's port list shows it. A frame is what arrives without a pause. It holds
 its settings frame, both command frames, its switching mode, its selected input and its loader
-state, and writes them with the count of frames it took to DIR/state.json after each frame; each EDID goes to
-DIR/edid_vga.bin or DIR/edid_hdmi.bin, each firmware image to DIR/firmware.bin.
+state, and writes them with the count of frames it took to DIR/state.json before each answer and
+after each frame; each EDID goes to DIR/edid_vga.bin or DIR/edid_hdmi.bin, each firmware image to
+DIR/firmware.bin.
 DIR/control.json, read at each frame, may say which inputs carry a signal ({"signals": ["VGA"]},
 both when absent) and how many answers a Read gets ({"read_answers": 2}, 3 when absent).
 """
