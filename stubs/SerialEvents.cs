@@ -43,7 +43,7 @@ public static class SerialEvents
                 poller.Start();
             }
         }
-        program.EntryPoint.Invoke(null, program.EntryPoint.GetParameters().Length == 0 ? null : new object[] { new string[0] });
+        program.EntryPoint.Invoke(null, null);
     }
 
     static void Poll()
@@ -73,8 +73,8 @@ public static class SerialEvents
         {
             foreach (Form form in Application.OpenForms)
                 foreach (FieldInfo field in form.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (field.FieldType == typeof(SerialPort) && field.GetValue(form) != null)
-                        ports.Add((SerialPort)field.GetValue(form));
+                    if (field.FieldType == typeof(SerialPort) && field.GetValue(form) is SerialPort port)
+                        ports.Add(port);
         }
         catch (InvalidOperationException)
         {
