@@ -122,7 +122,7 @@ namespace Garvozo
             {
                 orderSenderBool = false;
             }
-            if (CountOrderSend == 4 && orderSenderBool == false)
+            else if (CountOrderSend == 4 && orderSenderBool == false)
             {
                 timer1.Stop();                
                 btnProgram.Enabled = true;
@@ -468,7 +468,9 @@ namespace Garvozo
 
         private void btnSportSwi_Click(object sender, EventArgs e)
         { 
-            // SelectedItem is null when no COM port exists, which throws here before the try.
+            // SelectedItem is null when no COM port exists; there is nothing to open then.
+            if (CboxPortName.SelectedItem == null)
+                return;
             portname = CboxPortName.SelectedItem.ToString();
             baudrate = Convert.ToInt32(CboxBaudRate.SelectedValue.ToString());           
             if (serialPort == null)
@@ -613,8 +615,10 @@ namespace Garvozo
             {
                 this.CountOrderSend = 0;
                 BindData2Write();
-                // A new timer is made on each click. A click before an earlier run finishes leaves
-                // two timers sharing CountOrderSend.
+                // A new timer is made on each click; one left from an earlier click is disposed
+                // first, so no two timers share CountOrderSend.
+                if (timerOrderSend != null)
+                    timerOrderSend.Dispose();
                 timerOrderSend = new System.Timers.Timer(1000);
                 timerOrderSend.AutoReset = true;
                 timerOrderSend.Enabled = true;
@@ -951,9 +955,9 @@ namespace Garvozo
             }
             catch (Exception ex)
             {
-                // Rethrowing on this worker thread ends the process, because nothing catches it
-                // there.
-                throw ex;
+                MessageBox.Show(ex.ToString());
+                UpDateBtn.Text = "Update";
+                return;
             }
             if (serialPort != null)
             {
@@ -980,6 +984,9 @@ namespace Garvozo
             catch (Exception ex)
             {              
                 MessageBox.Show(ex.ToString());                                            
+                br.Close();
+                UpDateBtn.Text = "Update";
+                return;
             }
             progressBar1.Value = 0;              
             // Frame layout: ASCII EdidCmd, then the raw EDID bytes, then a single CR.
@@ -989,10 +996,11 @@ namespace Garvozo
             scmd = Convert.ToChar(13).ToString();
             cmddata = Encoding.UTF8.GetBytes(scmd);
             sendbuffer = copyData(sendbuffer, cmddata);                  
+            RX_Steat = false;
             SendPort.Write(sendbuffer, 0, sendbuffer.Length);
             int Timeout = 0;
             // Waits about 1 s (100 × 10 ms) for "OK\r". RX_Steat is set by SendPort_DataReceived
-            // and is not reset before this wait starts.
+            // and is cleared before the frame goes out.
             while (RX_Steat == false)
             {
                 Thread.Sleep(10);
@@ -1001,6 +1009,7 @@ namespace Garvozo
                 {
                     SendPort.Close();
                     SendPort.Dispose();
+                    br.Close();
                     UpDateBtn.Text = "Update";
                     if (cbLanguage.Checked)
                     {                        
@@ -1264,8 +1273,10 @@ namespace Garvozo
                 UP_Steat = false;
                 cmddata = new byte[] { 100, 68 };//d D
                 // The 50 ms read timeout keeps each probe pass short. A missing reply throws
-                // TimeoutException, which is swallowed so the loop sends another 'd'.
+                // TimeoutException, which is swallowed so the loop sends another 'd', up to 100
+                // passes (about 11 s).
                 serialPort.ReadTimeout = 50;
+                int Overtime = 0;
                 while (true)
                 {
                     // ReadTimeout is 50 here, so this branch is not entered by the loop as it
@@ -1293,7 +1304,7 @@ namespace Garvozo
                         Thread.Sleep(60);
                         serialPort.Read(recv, 0, 3);
                         // One match of 'F' in the first byte or 'W' in the second is enough to
-                        // leave the probe loop. The loop has no exit other than this.
+                        // leave the probe loop.
                         if (recv[0] == 'F' || 'W' == recv[1])
                         {
                             break;
@@ -1301,6 +1312,15 @@ namespace Garvozo
                     }
                     catch
                     {
+                    }
+                    Overtime++;
+                    if (Overtime == 100)
+                    {
+                        br.Close();
+                        CloseSeriaport();
+                        UpDateBtn.Text = "Update";
+                        MessageBox.Show("Connection timeout.");
+                        return;
                     }
                 }
                 Thread.Sleep(1000);

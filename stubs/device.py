@@ -9,7 +9,8 @@ state, and writes them with the count of frames it took to DIR/state.json before
 after each frame; each EDID goes to DIR/edid_vga.bin or DIR/edid_hdmi.bin, each firmware image to
 DIR/firmware.bin.
 DIR/control.json, read at each frame, may say which inputs carry a signal ({"signals": ["VGA"]},
-both when absent) and how many answers a Read gets ({"read_answers": 2}, 3 when absent).
+both when absent), how many answers a Read gets ({"read_answers": 2}, 3 when absent) and whether
+it answers nothing at all ({"silent": true}), as a dead device.
 """
 import argparse
 import json
@@ -89,6 +90,8 @@ class Device:
                 and frame.endswith(b"\r") and len(frame) - 8 == int(digits))
 
     def frame(self, frame):
+        if self.control().get("silent"):
+            return
         if self.loader == "wait":
             if frame.strip(b"d") == b"":
                 self.send(b"FW\r" * len(frame))

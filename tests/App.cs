@@ -31,6 +31,7 @@ namespace Garvozo.Tests
         {
             if (!keepConfig)
                 File.Delete(ConfigPath);
+            Device.Control("{}");
             ui = new Thread(() => SerialEvents.Run(typeof(Form1).Assembly));
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
@@ -120,7 +121,6 @@ namespace Garvozo.Tests
         /// <summary>Picks the device stand-in's port in the list and presses Open.</summary>
         public void Connect()
         {
-            Device.Control("{}");
             int frames = int.Parse(Device.State("frames"));
             Ui(() => Get<ComboBox>("CboxPortName").SelectedItem = Device.Port);
             Click("btnSportSwi");
@@ -134,7 +134,12 @@ namespace Garvozo.Tests
         public string Message(int seconds = 10)
         {
             string text;
-            return Messages.TryTake(out text, seconds * 1000) ? text : null;
+            if (!Messages.TryTake(out text, seconds * 1000))
+                return null;
+            // The box's modal loop ends a moment after the box closes; a box shown before that
+            // may close at once.
+            Thread.Sleep(300);
+            return text;
         }
 
         public static void Wait(Func<bool> condition, int seconds = 10)

@@ -61,6 +61,37 @@ namespace Garvozo.Tests
         }
 
         [Fact]
+        public void EdidUploadThatFailsShowsWhyAndLeavesTheWindowWorking()
+        {
+            string vga = File("garvozo-vga.bin", 128), gone = File("garvozo-gone.bin", 128);
+            using (var app = new App())
+            {
+                app.Ui(() => app.Get<ComboBox>("CboxPortName").SelectedItem = Device.Port);
+                UpdateEdid(app, "VGAbox", vga);
+                App.Wait(() => app.Ui(() => app.Get<ProgressBar>("progressBar1").Value) == 100);
+                Device.Control("{\"silent\": true}");
+                app.Click("UpDateBtn");
+                Assert.Equal("Download the timeout! Please download it again", app.Message());
+                Device.Control("{}");
+
+                app.Ui(() => app.Get<ComboBox>("CboxPortName").SelectedIndex = app.Get<ComboBox>("CboxPortName").Items.Add("/dev/ttyS98"));
+                app.Click("UpDateBtn");
+                Assert.StartsWith("System.IO.IOException", app.Message());
+                App.Wait(() => app.Text("UpDateBtn") == "Update");
+                Device.Forget("edid_vga.bin");
+                app.Ui(() => app.Get<ComboBox>("CboxPortName").SelectedItem = Device.Port);
+                app.Click("UpDateBtn");
+                App.Wait(() => Device.Stored("edid_vga.bin") != null);
+
+                Browse(app, gone);
+                System.IO.File.Delete(gone);
+                app.Click("UpDateBtn");
+                Assert.StartsWith("System.IO.FileNotFoundException", app.Message());
+                App.Wait(() => app.Text("UpDateBtn") == "Update");
+            }
+        }
+
+        [Fact]
         public void FirmwareUpdateLeavesTheFilePaddedToWholeSectorsInTheDevice()
         {
             Device.Forget("firmware.bin");
@@ -75,6 +106,20 @@ namespace Garvozo.Tests
             }
             byte[] expected = System.IO.File.ReadAllBytes(firmware).Concat(new byte[3 * 2048 - 5000]).ToArray();
             Assert.Equal(expected, Device.Stored("firmware.bin"));
+        }
+
+        [Fact]
+        public void FirmwareUpdateToADeviceThatNeverAnswersTheLoaderProbeTimesOut()
+        {
+            using (var app = new App())
+            {
+                app.Connect();
+                Browse(app, File("garvozo-fw.bin", 5000));
+                Device.Control("{\"silent\": true}");
+                app.Click("UpDateBtn");
+                Assert.Equal("Connection timeout.", app.Message(30));
+                Assert.Equal("Update", app.Text("UpDateBtn"));
+            }
         }
     }
 }
