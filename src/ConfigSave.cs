@@ -67,10 +67,10 @@ namespace Garvozo
             if (str == string.Empty)
             { return string.Empty; }
             // Spaces are dropped and the digits are read in pairs, so "41 42" and "4142" both give
-            // "AB".
+            // "AB"; a lone last digit is read as a byte of its own.
             str = str.Replace(" ", "");
             if (str.Length % 2 != 0)
-            { str += " "; }
+            { str = str.Insert(str.Length - 1, "0"); }
             byte[] recdata = new byte[str.Length / 2];
             for (int i = 0; i < recdata.Length; i++)
             {

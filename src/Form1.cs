@@ -1242,7 +1242,9 @@ namespace Garvozo
                 }
                 else
                 {
+                    br.Close();
                     CloseSeriaport();
+                    UpDateBtn.Text = "Update";
                     return;
                 }
 
@@ -1352,15 +1354,20 @@ namespace Garvozo
                     var recv = new byte[3];
                     serialPort.Read(recv, 0, 3);
                     // Each stage must be acknowledged with the exact three bytes "OK\r". Any other
-                    // reply or a timeout ends the upload with the port left as it is.
+                    // reply or a timeout ends the upload and closes the file and the port.
                     if (recv[0] != 'O' || recv[1] != 'K' || recv[2] != 13)
                     {
+                        br.Close();
                         CloseSeriaport();
+                        UpDateBtn.Text = "Update";
                         return;
                     }
                 }
                 catch (Exception e1)
                 {
+                    br.Close();
+                    CloseSeriaport();
+                    UpDateBtn.Text = "Update";
                     MessageBox.Show("Connection timeout.");
                     return;
                 }
@@ -1389,12 +1396,18 @@ namespace Garvozo
                         serialPort.Read(recv, 0, 3);
                         if (recv[0] != 'O' || recv[1] != 'K' || recv[2] != 13)
                         {
+                            br.Close();
+                            CloseSeriaport();
+                            UpDateBtn.Text = "Update";
                             MessageBox.Show("Connection timeout.");
                             return;
                         }
                     }
                     catch (Exception e1)
                     {
+                        br.Close();
+                        CloseSeriaport();
+                        UpDateBtn.Text = "Update";
                         MessageBox.Show("Connection timeout.");
                         return;
                     }
@@ -1420,12 +1433,18 @@ namespace Garvozo
                     serialPort.Read(recv, 0, 3);
                     if (recv[0] != 'O' || recv[1] != 'K' || recv[2] != 13)
                     {
+                        br.Close();
+                        CloseSeriaport();
+                        UpDateBtn.Text = "Update";
                         MessageBox.Show("Connection timeout.");
                         return;
                     }
                 }
                 catch (Exception e1)
                 {
+                    br.Close();
+                    CloseSeriaport();
+                    UpDateBtn.Text = "Update";
                     MessageBox.Show("Connection timeout.");
                     return;
                 }

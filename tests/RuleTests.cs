@@ -22,9 +22,9 @@ namespace Garvozo.Tests
         }
 
         [Fact]
-        public void StringHelperRejectsAnOddCountOfHexDigits()
+        public void StringHelperReadsALoneLastHexDigitAsAByte()
         {
-            Assert.Throws<FormatException>(() => StringHelper.Hexstr2DecStr("41 4"));
+            Assert.Equal("A\u0004", StringHelper.Hexstr2DecStr("41 4"));
         }
 
         [Fact]
