@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -17,14 +16,9 @@ namespace Garvozo.Tests
             Assert.Equal("00 7F FF", StringHelper.Byte2HexStr(new List<byte> { 0, 0x7F, 0xFF }));
             Assert.Equal("AB", StringHelper.Hexstr2DecStr("41 42"));
             Assert.Equal("AB", StringHelper.Hexstr2DecStr("4142"));
+            Assert.Equal("A\u0004", StringHelper.Hexstr2DecStr("41 4"));
             Assert.Equal("", StringHelper.Hexstr2DecStr(""));
             Assert.Equal("A?", StringHelper.Byte2DecStr(new List<byte> { 0x41, 0x80 }));
-        }
-
-        [Fact]
-        public void StringHelperReadsALoneLastHexDigitAsAByte()
-        {
-            Assert.Equal("A\u0004", StringHelper.Hexstr2DecStr("41 4"));
         }
 
         [Fact]
