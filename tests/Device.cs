@@ -48,7 +48,7 @@ namespace Garvozo.Tests
             while (State("frames") != frames);
         }
 
-        /// <summary>control.json: which inputs carry a signal, how many answers a Read gets.</summary>
+        /// <summary>control.json: which inputs carry a signal, how many answers a Read gets, or none at all.</summary>
         public static void Control(string json)
         {
             File.WriteAllText(Path.Combine(Folder, "control.json"), json);
