@@ -35,7 +35,7 @@ namespace Garvozo
             this.label8 = new System.Windows.Forms.Label();
             this.cbbDelayTime = new System.Windows.Forms.ComboBox();
             this.label2 = new System.Windows.Forms.Label();
-            this.tbVideoUndetct = new System.Windows.Forms.TextBox();
+            this.tbVideoUndetect = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
             this.tbVideoDetect = new System.Windows.Forms.TextBox();
             this.checkBox1 = new System.Windows.Forms.CheckBox();
@@ -137,7 +137,7 @@ namespace Garvozo
             this.groupBox1.Controls.Add(this.label8);
             this.groupBox1.Controls.Add(this.cbbDelayTime);
             this.groupBox1.Controls.Add(this.label2);
-            this.groupBox1.Controls.Add(this.tbVideoUndetct);
+            this.groupBox1.Controls.Add(this.tbVideoUndetect);
             this.groupBox1.Controls.Add(this.label1);
             this.groupBox1.Controls.Add(this.tbVideoDetect);
             this.groupBox1.Controls.Add(this.checkBox1);
@@ -255,12 +255,12 @@ namespace Garvozo
             this.label2.TabIndex = 8;
             this.label2.Text = "Video Undetect";
             // 
-            // tbVideoUndetct
+            // tbVideoUndetect
             // 
-            this.tbVideoUndetct.Location = new System.Drawing.Point(351, 66);
-            this.tbVideoUndetct.Name = "tbVideoUndetct";
-            this.tbVideoUndetct.Size = new System.Drawing.Size(250, 21);
-            this.tbVideoUndetct.TabIndex = 3;
+            this.tbVideoUndetect.Location = new System.Drawing.Point(351, 66);
+            this.tbVideoUndetect.Name = "tbVideoUndetect";
+            this.tbVideoUndetect.Size = new System.Drawing.Size(250, 21);
+            this.tbVideoUndetect.TabIndex = 3;
             // 
             // label1
             // 
@@ -598,7 +598,7 @@ namespace Garvozo
         private System.Windows.Forms.Label label8;
         private System.Windows.Forms.ComboBox cbbDelayTime;
         private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.TextBox tbVideoUndetct;
+        private System.Windows.Forms.TextBox tbVideoUndetect;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.TextBox tbVideoDetect;
         private System.Windows.Forms.CheckBox checkBox1;

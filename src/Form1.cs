@@ -19,9 +19,9 @@ namespace Garvozo
         private OrderInfo orderInfo = new OrderInfo();
         string FilePath = "";
         int i = 1;
-        private delegate void ReviceFinshHangle(byte[] ReceCache);
+        private delegate void ReceiveFinishHandler(byte[] ReceCache);
         private string EdidCmd = "";         
-        private static int SECTER_SIZE = 2048;
+        private static int SECTOR_SIZE = 2048;
 
         private int CountOrderRead =0;
         private  int CountOrderSend =0;
@@ -35,8 +35,8 @@ namespace Garvozo
         bool RXbool = false;
         bool SwitchVGAbool = false;
         bool SwitchHDMIbool = false;
-        bool RX_Steat = false;
-        bool UP_Steat = false;         
+        bool RX_State = false;
+        bool UP_State = false;         
         bool breakBool = false;     
         bool upbool = false;
         bool SleepBool = false;
@@ -165,13 +165,13 @@ namespace Garvozo
                 exeFile = fileFolder.Substring(0,fileFolder.Length-1);              
             }             
             FilePath = exeFile + @"\Config_V1.0.1.xml";
-            BingData2Cbox();
-            LimitTBoxConut();
+            BindData2Cbox();
+            LimitTBoxCount();
             if (ConfigSave.Read(FilePath, ref orderInfo))
             {
                 checkBox1.Checked = orderInfo.IsHex;
                 tbVideoDetect.Text = orderInfo.PowerOn;
-                tbVideoUndetct.Text = orderInfo.PowerOnReturn;
+                tbVideoUndetect.Text = orderInfo.PowerOnReturn;
                 cbEdidVGA.Checked = orderInfo.DCC_VGA;
                 cbEdidHDMI.Checked = orderInfo.DCC_HDMI;
             }
@@ -180,11 +180,11 @@ namespace Garvozo
         }
 
 
-        private void LimitTBoxConut()
+        private void LimitTBoxCount()
         {
             // Matches hex digits, a space or a quote as a single key. The check runs only in hex
             // mode.
-            string patten = @"[0-9a-fA-F' ']$";
+            string pattern = @"[0-9a-fA-F' ']$";
             tbVideoDetect.KeyPress += (sender1, e1) =>
             {
                 if (e1.KeyChar == (char)8)
@@ -200,27 +200,27 @@ namespace Garvozo
                 }
                 if (checkBox1.Checked)
                 {
-                    if (!Regex.IsMatch(e1.KeyChar.ToString(), patten))
+                    if (!Regex.IsMatch(e1.KeyChar.ToString(), pattern))
                     {
                         e1.Handled = true;
                     }
                 }
             };
-            tbVideoUndetct.KeyPress += (sender2, e2) =>
+            tbVideoUndetect.KeyPress += (sender2, e2) =>
             {
                 if (e2.KeyChar == (char)8)
                 {
                     e2.Handled = false;
                     return;
                 }
-                if (tbVideoUndetct.TextLength > 40)
+                if (tbVideoUndetect.TextLength > 40)
                 {
                     e2.Handled = true;
                     MessageBox.Show("You can't input more than 40 characters");
                 }
                 if (checkBox1.Checked)
                 {
-                    if (!Regex.IsMatch(e2.KeyChar.ToString(), patten))
+                    if (!Regex.IsMatch(e2.KeyChar.ToString(), pattern))
                     {
                         e2.Handled = true;
                     }
@@ -235,7 +235,7 @@ namespace Garvozo
                 serialPort.Dispose();
             orderInfo.IsHex = checkBox1.Checked;
             orderInfo.PowerOn = tbVideoDetect.Text;
-            orderInfo.PowerOnReturn = tbVideoUndetct.Text;
+            orderInfo.PowerOnReturn = tbVideoUndetect.Text;
             orderInfo.DCC_VGA = cbEdidVGA.Checked;
             orderInfo.DCC_HDMI = cbEdidHDMI.Checked;            
             ConfigSave.Write(FilePath, orderInfo);
@@ -248,7 +248,7 @@ namespace Garvozo
         /// at offsets 4..5 and the payload from offset 7. Each recognised settings or command reply
         /// adds to CountOrderRead, and a full read expects 3.
         /// </summary>
-        private void Data_RecFisEvent(byte[] ReceCache, int DataLength)
+        private void Data_ReceiveFinishEvent(byte[] ReceCache, int DataLength)
         {
             int i = 0;
             // Version text runs from offset 4 up to a CR. With no CR in the 1024-byte buffer the
@@ -282,7 +282,7 @@ namespace Garvozo
                      
                         // The digit is used directly as cbbDBaudRate's ValueMember. That mapping
                         // is not in speed order; for example "0" is 19200 and "6" is 115200 (see
-                        // BingData2Cbox).
+                        // BindData2Cbox).
                         switch ((char)ReceCache[i + 8])
                         {
                             case ('0'):                              
@@ -380,16 +380,16 @@ namespace Garvozo
                         cacheTmp.Add(ReceCache[index]);
                         index++;
                     }
-                    tbVideoUndetct.Invoke(new MethodInvoker(() =>
+                    tbVideoUndetect.Invoke(new MethodInvoker(() =>
                     {
-                        tbVideoUndetct.Text = "";
+                        tbVideoUndetect.Text = "";
                         if (checkBox1.Checked)
                         {
-                            tbVideoUndetct.Text = StringHelper.Byte2HexStr(cacheTmp);
+                            tbVideoUndetect.Text = StringHelper.Byte2HexStr(cacheTmp);
                         }
                         else
                         {
-                            tbVideoUndetct.Text = StringHelper.Byte2DecStr(cacheTmp);
+                            tbVideoUndetect.Text = StringHelper.Byte2DecStr(cacheTmp);
                         }
                     }));
                     CountOrderRead++;
@@ -453,9 +453,9 @@ namespace Garvozo
         /// Wraps the command bytes as '[' + payload + CR LF. Example: 2 payload bytes give 5 bytes
         /// in total.
         /// </summary>
-        private byte[] tfOrderSoucer(TextBox tbox)
+        private byte[] tfOrderSource(TextBox tbox)
         {
-            List<byte> list1 = HexSrtOrTextStr2Byte(tbox.Text);
+            List<byte> list1 = HexStrOrTextStr2Byte(tbox.Text);
             byte[] buffer1 = new byte[list1.Count + 3];
             buffer1[0] = (byte)'[';
             buffer1[list1.Count + 1] = (byte)'\r';
@@ -560,8 +560,8 @@ namespace Garvozo
                 byte[] ReceTemp = new byte[1024];
                 serialPort.Read(ReceTemp, 0, ReceTemp.Length);               
                 // BytesToRead is read after the Read call, so it is the count still waiting, not
-                // the length just parsed. Data_RecFisEvent does not use it.
-                Data_RecFisEvent(ReceTemp, serialPort.BytesToRead);   
+                // the length just parsed. Data_ReceiveFinishEvent does not use it.
+                Data_ReceiveFinishEvent(ReceTemp, serialPort.BytesToRead);   
                 // Anything left over is thrown away, so each event is parsed as one message
                 // starting at index 0.
                 serialPort.DiscardInBuffer();
@@ -672,7 +672,7 @@ namespace Garvozo
         /// Ini Function
        
        
-        private void BingData2Cbox()
+        private void BindData2Cbox()
         {
             mylist2_1 = new ArrayList();
             mylist2_1.Add(new DictionaryEntry("1 Minuten", "0"));
@@ -742,7 +742,7 @@ namespace Garvozo
         /// space, which makes Convert.ToByte throw on the last pair. Text mode gives plain ASCII,
         /// and non-ASCII characters become '?'.
         /// </summary>
-        private List<byte> HexSrtOrTextStr2Byte(string str)
+        private List<byte> HexStrOrTextStr2Byte(string str)
         {
             List<byte> buffer1 = new List<byte>();
             if (checkBox1.Checked)
@@ -768,8 +768,8 @@ namespace Garvozo
         private void BindData2Write()
         {
            
-            tmp0 = OrderClass.PowerOn(HexSrtOrTextStr2Byte(tbVideoDetect.Text));
-            tmp1 = OrderClass.PowerOnReturn(HexSrtOrTextStr2Byte(tbVideoUndetct.Text));           
+            tmp0 = OrderClass.PowerOn(HexStrOrTextStr2Byte(tbVideoDetect.Text));
+            tmp1 = OrderClass.PowerOnReturn(HexStrOrTextStr2Byte(tbVideoUndetect.Text));           
             setl_tmp = OrderClass.AllSetCommand(cbEdidHDMI.Checked, cbEdidVGA.Checked, Convert.ToInt32(cbbDBaudRate.SelectedValue), cbEnableAllAutomated.Checked, Convert.ToInt32(cbbDelayTime.SelectedValue), cbAnalyseReturnCode.Checked);
         }
 
@@ -783,12 +783,12 @@ namespace Garvozo
             if (checkBox1.Checked)
             {
                 tbVideoDetect.Text = StringHelper.Decstr2HexStr(tbVideoDetect.Text);
-                tbVideoUndetct.Text = StringHelper.Decstr2HexStr(tbVideoUndetct.Text);                
+                tbVideoUndetect.Text = StringHelper.Decstr2HexStr(tbVideoUndetect.Text);                
             }
             else
             {
                 tbVideoDetect.Text = StringHelper.Hexstr2DecStr(tbVideoDetect.Text);
-                tbVideoUndetct.Text = StringHelper.Hexstr2DecStr(tbVideoUndetct.Text);
+                tbVideoUndetect.Text = StringHelper.Hexstr2DecStr(tbVideoUndetect.Text);
             }
         }  
 
@@ -816,7 +816,7 @@ namespace Garvozo
                     groupBox1.Text = "DisPlay Control Commands(" + strtest + ")";
                     checkBox1.Checked= orderInfo.IsHex;
                     tbVideoDetect.Text = orderInfo.PowerOn;
-                    tbVideoUndetct.Text = orderInfo.PowerOnReturn;               
+                    tbVideoUndetect.Text = orderInfo.PowerOnReturn;               
                 }
             }
         }
@@ -830,7 +830,7 @@ namespace Garvozo
                 ConfigSave.CreateCfg(t.FileName );
                 orderInfo.IsHex = checkBox1.Checked;
                 orderInfo.PowerOn = tbVideoDetect.Text;
-                orderInfo.PowerOnReturn = tbVideoUndetct.Text;
+                orderInfo.PowerOnReturn = tbVideoUndetect.Text;
                 ConfigSave.Write(t.FileName, orderInfo);
             }
         }
@@ -842,7 +842,7 @@ namespace Garvozo
                 serialPort.Dispose();
             orderInfo.IsHex = checkBox1.Checked;
             orderInfo.PowerOn = tbVideoDetect.Text;
-            orderInfo.PowerOnReturn = tbVideoUndetct.Text;
+            orderInfo.PowerOnReturn = tbVideoUndetect.Text;
             orderInfo.DCC_VGA = cbEdidVGA.Checked;
             orderInfo.DCC_HDMI = cbEdidHDMI.Checked;
 
@@ -854,7 +854,7 @@ namespace Garvozo
 
         private void resetToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            tbVideoUndetct.Text ="";
+            tbVideoUndetect.Text ="";
             tbVideoDetect.Text = "";
             checkBox1.Checked = true;
             cbEnableAllAutomated.Checked = true;
@@ -908,7 +908,7 @@ namespace Garvozo
                 }
                 else
                 {
-                    thread = new Thread(UpFireware);                   
+                    thread = new Thread(UpFirmware);                   
                     thread.IsBackground = true;
                     thread.Start();
                 }
@@ -996,12 +996,12 @@ namespace Garvozo
             scmd = Convert.ToChar(13).ToString();
             cmddata = Encoding.UTF8.GetBytes(scmd);
             sendbuffer = copyData(sendbuffer, cmddata);                  
-            RX_Steat = false;
+            RX_State = false;
             SendPort.Write(sendbuffer, 0, sendbuffer.Length);
             int Timeout = 0;
-            // Waits about 1 s (100 × 10 ms) for "OK\r". RX_Steat is set by SendPort_DataReceived
+            // Waits about 1 s (100 × 10 ms) for "OK\r". RX_State is set by SendPort_DataReceived
             // and is cleared before the frame goes out.
-            while (RX_Steat == false)
+            while (RX_State == false)
             {
                 Thread.Sleep(10);
                 Timeout++;
@@ -1111,17 +1111,17 @@ namespace Garvozo
                MessageBox.Show("A serial port are occupied");
                return;
            }
-           UP_Steat = false;
+           UP_State = false;
            cmddata = new byte[] { 100, 68 };//d D
-           // Waits for "FW\r", which SendPort_DataReceived turns into UP_Steat. It sends 'd' every
+           // Waits for "FW\r", which SendPort_DataReceived turns into UP_State. It sends 'd' every
            // 200 ms with no time limit.
-           while (UP_Steat == false)
+           while (UP_State == false)
            {
                SendPort.Write(cmddata, 0, 1);
                Thread.Sleep(200);
            }
 
-           // Same length rule as in UpFireware: length + (2048 - n) + 6, sent most significant
+           // Same length rule as in UpFirmware: length + (2048 - n) + 6, sent most significant
            // byte first below.
            byte[] filelength = BitConverter.GetBytes(length + (2048 - n) + 6);
            byte[] filelength2 = new byte[4];
@@ -1130,10 +1130,10 @@ namespace Garvozo
            filelength2[2] = filelength[1];
            filelength2[3] = filelength[0];
            SendPort.Write(filelength2, 0, filelength2.Length);
-           RX_Steat = false;
+           RX_State = false;
            Thread.Sleep(1000);
            Overtime = 0;
-           while (RX_Steat == false)
+           while (RX_State == false)
            {
                Thread.Sleep(10);
                Overtime++;
@@ -1158,9 +1158,9 @@ namespace Garvozo
                  sendbuffer = br.ReadBytes(2048);                  
                  SendPort.Write(sendbuffer, 0, 2048);        
                 progressBar1.Value += addd;
-                 RX_Steat = false;                 
+                 RX_State = false;                 
                  Overtime = 0;
-                 while (RX_Steat == false)
+                 while (RX_State == false)
                  {
                      Thread.Sleep(10);
                      Overtime++;
@@ -1182,10 +1182,10 @@ namespace Garvozo
                     sendbuffer = new byte[2048 - n];
                     SendPort.Write(sendbuffer, 0, 2048 - n);
                 
-                    // RX_Steat is not cleared before this wait, so an "OK" left over from the last
+                    // RX_State is not cleared before this wait, so an "OK" left over from the last
                     // full sector can satisfy it at once.
                     Overtime = 0;
-                    while (RX_Steat == false)
+                    while (RX_State == false)
                     {
                         Thread.Sleep(10);
                         Overtime++;
@@ -1214,7 +1214,7 @@ namespace Garvozo
 
 
         //发送固件
-        private void UpFireware()
+        private void UpFirmware()
         { 
             if (serialPort != null)
             {               
@@ -1231,34 +1231,34 @@ namespace Garvozo
                 }
                 catch (Exception ex)
                 {
-                    CloseSeriaport();
+                    CloseSerialPort();
                     return;
                 }
                 // Files no larger than FWADD or one sector are rejected. The first FWADD bytes are
                 // skipped, so every later file position adds FWADD back.
-                if ((length > FWADD) && (length > SECTER_SIZE))
+                if ((length > FWADD) && (length > SECTOR_SIZE))
                 {
                     length -= FWADD;
                 }
                 else
                 {
                     br.Close();
-                    CloseSeriaport();
+                    CloseSerialPort();
                     UpDateBtn.Text = "Update";
                     return;
                 }
 
                 // Example: 5000 payload bytes give 2 full sectors and 904 leftover bytes; the
                 // leftover is padded with zeros to a full sector after the loop.
-                int totalSectorCount = length / SECTER_SIZE;
-                int LSectorSize = length % SECTER_SIZE;
+                int totalSectorCount = length / SECTOR_SIZE;
+                int LSectorSize = length % SECTOR_SIZE;
                 // The bytes spell the ASCII text in the trailing comment, CR-terminated. The
                 // device drops into its loader after this, so the port is closed and reopened at
                 // 115200 no matter which baud rate the user picked.
                 byte[] cmddata = new byte[] { 72, 68, 43, 82, 69, 83, 69, 84, 13 };//"HD+RESET\r"
                 serialPort.Write(cmddata, 0, 9);
                 Thread.Sleep(1000);
-                CloseSeriaport();
+                CloseSerialPort();
                 try
                 {
                     string PortName = CboxPortName.SelectedItem.ToString();
@@ -1269,10 +1269,10 @@ namespace Garvozo
                 }
                 catch (Exception e)
                 {
-                    CloseSeriaport();
+                    CloseSerialPort();
                     return;
                 }
-                UP_Steat = false;
+                UP_State = false;
                 cmddata = new byte[] { 100, 68 };//d D
                 // The 50 ms read timeout keeps each probe pass short. A missing reply throws
                 // TimeoutException, which is swallowed so the loop sends another 'd', up to 100
@@ -1319,7 +1319,7 @@ namespace Garvozo
                     if (Overtime == 100)
                     {
                         br.Close();
-                        CloseSeriaport();
+                        CloseSerialPort();
                         UpDateBtn.Text = "Update";
                         MessageBox.Show("Connection timeout.");
                         return;
@@ -1331,7 +1331,7 @@ namespace Garvozo
                 // sectors plus 6. Example: 5000 bytes after FWADD gives 2 full sectors and 904
                 // left, so 5000 + 1144 + 6 = 6150. When the remainder is 0 a whole extra 2048-byte
                 // zero sector is still counted and sent.
-                byte[] filelength = BitConverter.GetBytes(length + (SECTER_SIZE - LSectorSize) + 6);
+                byte[] filelength = BitConverter.GetBytes(length + (SECTOR_SIZE - LSectorSize) + 6);
                 byte[] LeftLength = new byte[4];
                 // BitConverter gives little-endian bytes on Windows; they are reversed here so the
                 // length goes out most significant byte first.
@@ -1340,7 +1340,7 @@ namespace Garvozo
                 LeftLength[2] = filelength[1];
                 LeftLength[3] = filelength[0];
 
-                RX_Steat = false;
+                RX_State = false;
                 // Raised to 10 s because the device may take a while to answer the length word and
                 // each sector.
                 serialPort.ReadTimeout = 10000;//ms
@@ -1358,7 +1358,7 @@ namespace Garvozo
                     if (recv[0] != 'O' || recv[1] != 'K' || recv[2] != 13)
                     {
                         br.Close();
-                        CloseSeriaport();
+                        CloseSerialPort();
                         UpDateBtn.Text = "Update";
                         return;
                     }
@@ -1366,7 +1366,7 @@ namespace Garvozo
                 catch (Exception e1)
                 {
                     br.Close();
-                    CloseSeriaport();
+                    CloseSerialPort();
                     UpDateBtn.Text = "Update";
                     MessageBox.Show("Connection timeout.");
                     return;
@@ -1381,12 +1381,12 @@ namespace Garvozo
 
                 for (int i = 0; i < totalSectorCount; i++)
                 {
-                    br.BaseStream.Position = i * SECTER_SIZE + FWADD;
-                    sendbuffer = br.ReadBytes(SECTER_SIZE);
-                    RX_Steat = false;
+                    br.BaseStream.Position = i * SECTOR_SIZE + FWADD;
+                    sendbuffer = br.ReadBytes(SECTOR_SIZE);
+                    RX_State = false;
                     serialPort.DiscardInBuffer();
                     serialPort.DiscardOutBuffer();
-                    serialPort.Write(sendbuffer, 0, SECTER_SIZE);
+                    serialPort.Write(sendbuffer, 0, SECTOR_SIZE);
                     value += addd;
                     progressBar1.Value = (int)value;
                     try
@@ -1397,7 +1397,7 @@ namespace Garvozo
                         if (recv[0] != 'O' || recv[1] != 'K' || recv[2] != 13)
                         {
                             br.Close();
-                            CloseSeriaport();
+                            CloseSerialPort();
                             UpDateBtn.Text = "Update";
                             MessageBox.Show("Connection timeout.");
                             return;
@@ -1406,13 +1406,13 @@ namespace Garvozo
                     catch (Exception e1)
                     {
                         br.Close();
-                        CloseSeriaport();
+                        CloseSerialPort();
                         UpDateBtn.Text = "Update";
                         MessageBox.Show("Connection timeout.");
                         return;
                     }
                 }
-                br.BaseStream.Position = totalSectorCount * SECTER_SIZE + FWADD;
+                br.BaseStream.Position = totalSectorCount * SECTOR_SIZE + FWADD;
                 sendbuffer = br.ReadBytes(LSectorSize);
                 
                 serialPort.DiscardInBuffer();
@@ -1422,10 +1422,10 @@ namespace Garvozo
                 // full final sector to match the length sent earlier.
                 serialPort.Write(sendbuffer, 0, LSectorSize);
                 
-                sendbuffer = new byte[SECTER_SIZE - LSectorSize];
-                RX_Steat = false;
+                sendbuffer = new byte[SECTOR_SIZE - LSectorSize];
+                RX_State = false;
                 
-                serialPort.Write(sendbuffer, 0, SECTER_SIZE - LSectorSize);
+                serialPort.Write(sendbuffer, 0, SECTOR_SIZE - LSectorSize);
                 try
                 {
                     Thread.Sleep(100);
@@ -1434,7 +1434,7 @@ namespace Garvozo
                     if (recv[0] != 'O' || recv[1] != 'K' || recv[2] != 13)
                     {
                         br.Close();
-                        CloseSeriaport();
+                        CloseSerialPort();
                         UpDateBtn.Text = "Update";
                         MessageBox.Show("Connection timeout.");
                         return;
@@ -1443,7 +1443,7 @@ namespace Garvozo
                 catch (Exception e1)
                 {
                     br.Close();
-                    CloseSeriaport();
+                    CloseSerialPort();
                     UpDateBtn.Text = "Update";
                     MessageBox.Show("Connection timeout.");
                     return;
@@ -1461,7 +1461,7 @@ namespace Garvozo
                 { MessageBox.Show("Update erfolgreich."); }
                 
                 // Abort is called on the upload thread itself, so nothing after this line runs.
-                CloseSeriaport(); thread.Abort();
+                CloseSerialPort(); thread.Abort();
             }
         }
 
@@ -1476,11 +1476,11 @@ namespace Garvozo
             SendPort.Read(ReceTemp, 0, LengthTemp);
             if (ReceTemp[0] == 'O' && ReceTemp[1] == 'K' && ReceTemp[2] == 13)
             {
-                RX_Steat = true;
+                RX_State = true;
             }
             else if (ReceTemp[0] == 'F' && ReceTemp[1] == 'W' && ReceTemp[2] == 13)
             {                
-                UP_Steat = true;
+                UP_State = true;
             }
             SendPort.DiscardInBuffer();                                    
         }
@@ -1517,7 +1517,7 @@ namespace Garvozo
         /// <summary>
         /// Re-enables controls through Invoke because it is called from the upload thread.
         /// </summary>
-        private void CloseSeriaport()
+        private void CloseSerialPort()
         {
             if (serialPort != null)
             {

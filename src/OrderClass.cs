@@ -59,7 +59,7 @@ namespace Garvozo
         }
 
         /// <summary>
-        /// Settings frame "&amp;SETL," + six digits + CR, at the offsets Data_RecFisEvent reads: the
+        /// Settings frame "&amp;SETL," + six digits + CR, at the offsets Data_ReceiveFinishEvent reads: the
         /// internal EDID digits are '0' when on, the automated and analyse digits '1' when on.
         /// </summary>
         public static byte[] AllSetCommand(bool edidHdmi, bool edidVga, int baudCode, bool automated, int delayCode, bool analyse)

@@ -41,7 +41,7 @@ namespace Garvozo.Tests
             app.Ui(() =>
             {
                 app.Get<TextBox>("tbVideoDetect").Text = detect;
-                app.Get<TextBox>("tbVideoUndetct").Text = undetect;
+                app.Get<TextBox>("tbVideoUndetect").Text = undetect;
                 app.Get<CheckBox>("cbEdidHDMI").Checked = false;
                 app.Get<CheckBox>("cbEdidVGA").Checked = true;
                 app.Get<ComboBox>("cbbDBaudRate").SelectedIndex = 0;
@@ -81,7 +81,7 @@ namespace Garvozo.Tests
                 app.Click("BtnRead");
                 Assert.Equal("Read Success", app.Message());
                 Assert.Equal("AB", app.Text("tbVideoDetect"));
-                Assert.Equal("C", app.Text("tbVideoUndetct"));
+                Assert.Equal("C", app.Text("tbVideoUndetect"));
                 Assert.True(app.Ui(() => !app.Get<CheckBox>("cbEdidHDMI").Checked && app.Get<CheckBox>("cbEdidVGA").Checked));
                 Assert.Equal("115200", app.Text("cbbDBaudRate"));
                 Assert.Equal("20 Minute", app.Text("cbbDelayTime"));

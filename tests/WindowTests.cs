@@ -14,13 +14,13 @@ namespace Garvozo.Tests
             using (var app = new App())
             {
                 app.Ui(() => app.Get<TextBox>("tbVideoDetect").Text = "41 42");
-                app.Ui(() => app.Get<TextBox>("tbVideoUndetct").Text = "0A");
+                app.Ui(() => app.Get<TextBox>("tbVideoUndetect").Text = "0A");
                 app.Check("checkBox1", false);
                 Assert.Equal("AB", app.Text("tbVideoDetect"));
-                Assert.Equal("\n", app.Text("tbVideoUndetct"));
+                Assert.Equal("\n", app.Text("tbVideoUndetect"));
                 app.Check("checkBox1", true);
                 Assert.Equal("41 42", app.Text("tbVideoDetect"));
-                Assert.Equal("0A", app.Text("tbVideoUndetct"));
+                Assert.Equal("0A", app.Text("tbVideoUndetect"));
             }
         }
 
@@ -38,16 +38,16 @@ namespace Garvozo.Tests
             using (var app = new App())
             {
                 Assert.True(Typed(app, "tbVideoDetect", 'a'));
-                Assert.True(Typed(app, "tbVideoUndetct", ' '));
+                Assert.True(Typed(app, "tbVideoUndetect", ' '));
                 Assert.False(Typed(app, "tbVideoDetect", 'g'));
-                Assert.False(Typed(app, "tbVideoUndetct", 'Z'));
+                Assert.False(Typed(app, "tbVideoUndetect", 'Z'));
                 app.Check("checkBox1", false);
                 Assert.True(Typed(app, "tbVideoDetect", 'g'));
 
-                app.Ui(() => app.Get<TextBox>("tbVideoUndetct").Text = new string('1', 41));
-                Assert.False(Typed(app, "tbVideoUndetct", '1'));
+                app.Ui(() => app.Get<TextBox>("tbVideoUndetect").Text = new string('1', 41));
+                Assert.False(Typed(app, "tbVideoUndetect", '1'));
                 Assert.Equal("You can't input more than 40 characters", app.Message());
-                Assert.True(Typed(app, "tbVideoUndetct", '\b'));
+                Assert.True(Typed(app, "tbVideoUndetect", '\b'));
             }
         }
 
@@ -80,7 +80,7 @@ namespace Garvozo.Tests
                 app.FileAnswer = file;
                 app.Menu("openToolStripMenuItem");
                 App.Wait(() => app.Text("tbVideoDetect") == "PWR ON");
-                Assert.Equal("PWR OFF", app.Text("tbVideoUndetct"));
+                Assert.Equal("PWR OFF", app.Text("tbVideoUndetect"));
                 Assert.False(app.Ui(() => app.Get<CheckBox>("checkBox1").Checked));
                 Assert.EndsWith("garvozo-open)", app.Text("groupBox1"));
             }
@@ -95,7 +95,7 @@ namespace Garvozo.Tests
             using (var app = new App())
             {
                 app.Ui(() => app.Get<TextBox>("tbVideoDetect").Text = "50 4F");
-                app.Ui(() => app.Get<TextBox>("tbVideoUndetct").Text = "50 46");
+                app.Ui(() => app.Get<TextBox>("tbVideoUndetect").Text = "50 46");
                 app.FileAnswer = file;
                 app.Menu("saveToolStripMenuItem");
                 App.Wait(() => File.Exists(file) && File.ReadAllText(file).Contains("50 46"));
@@ -133,7 +133,7 @@ namespace Garvozo.Tests
             {
                 app.Check("checkBox1", false);
                 app.Ui(() => app.Get<TextBox>("tbVideoDetect").Text = "on");
-                app.Ui(() => app.Get<TextBox>("tbVideoUndetct").Text = "off");
+                app.Ui(() => app.Get<TextBox>("tbVideoUndetect").Text = "off");
                 app.Check("cbEdidVGA", true);
             }
             var kept = new OrderInfo();
@@ -145,7 +145,7 @@ namespace Garvozo.Tests
             {
                 Assert.False(app.Ui(() => app.Get<CheckBox>("checkBox1").Checked));
                 Assert.Equal("on", app.Text("tbVideoDetect"));
-                Assert.Equal("off", app.Text("tbVideoUndetct"));
+                Assert.Equal("off", app.Text("tbVideoUndetect"));
                 Assert.True(app.Ui(() => app.Get<CheckBox>("cbEdidVGA").Checked && !app.Get<CheckBox>("cbEdidHDMI").Checked));
             }
             File.Delete(App.ConfigPath);
