@@ -18,7 +18,7 @@ namespace Garvozo
         /// Encodes each ASCII byte of the text as spaced uppercase hex, so "AB" gives "41 42".
         /// Empty input gives an empty string.
         /// </summary>
-        public static string Decstr2HexStr(string str)
+        public static string Textstr2HexStr(string str)
         {
             if (str == string.Empty)
             { return string.Empty; }
@@ -41,7 +41,7 @@ namespace Garvozo
             return sendstr.Trim();
         }
         /// <summary>
-        /// Same spaced two-digit format as Decstr2HexStr, but for raw bytes. An empty list gives an
+        /// Same spaced two-digit format as Textstr2HexStr, but for raw bytes. An empty list gives an
         /// empty string.
         /// </summary>
         public static string Byte2HexStr(List<byte> bytes)
@@ -62,7 +62,7 @@ namespace Garvozo
             return sendstr.Trim();
 
         }
-        public static string Hexstr2DecStr(string str)
+        public static string Hexstr2TextStr(string str)
         {
             if (str == string.Empty)
             { return string.Empty; }
@@ -82,7 +82,7 @@ namespace Garvozo
         /// <summary>
         /// Bytes are decoded as ASCII, so bytes above 0x7F come back as '?'.
         /// </summary>
-        public static string Byte2DecStr(List<byte> bytes)
+        public static string Byte2TextStr(List<byte> bytes)
         {
             byte[] recdata = new byte[bytes.Count];
             for (int i = 0; i < bytes.Count; i++)

@@ -227,7 +227,7 @@ namespace Garvozo
             this.cbEnableAllAutomated.TabIndex = 19;
             this.cbEnableAllAutomated.Text = "Enable All Automated Display Functions";
             this.cbEnableAllAutomated.UseVisualStyleBackColor = true;
-            this.cbEnableAllAutomated.CheckedChanged += new System.EventHandler(this.checkBox2_CheckedChanged);
+            this.cbEnableAllAutomated.CheckedChanged += new System.EventHandler(this.cbEnableAllAutomated_CheckedChanged);
             // 
             // label8
             // 
@@ -545,7 +545,7 @@ namespace Garvozo
             this.cbLanguage.TabIndex = 7;
             this.cbLanguage.Text = "English/Deutsch";
             this.cbLanguage.UseVisualStyleBackColor = true;
-            this.cbLanguage.CheckedChanged += new System.EventHandler(this.checkBox3_CheckedChanged);
+            this.cbLanguage.CheckedChanged += new System.EventHandler(this.cbLanguage_CheckedChanged);
             // 
             // timer2
             // 

@@ -27,9 +27,9 @@ namespace Garvozo
         private  int CountOrderSend =0;
         SerialPort SendPort = null;  
         private SerialPort serialPort = null;
-        byte[] tmp0 = null;
-        byte[] tmp1 = null;
-        byte[] setl_tmp = null;
+        byte[] detectOrder = null;
+        byte[] undetectOrder = null;
+        byte[] settingsOrder = null;
         string UpdateFileName;
         FileStream fs = null;
         bool RXbool = false;
@@ -59,13 +59,13 @@ namespace Garvozo
         int nn =0;
 
 
-        ArrayList mylist2 = null;
-        ArrayList mylist2_1 = null;
+        ArrayList delayListEnglish = null;
+        ArrayList delayListGerman = null;
 
         public Form1()
         {
             InitializeComponent();
-            cbEdidHDMI.Click += new EventHandler(AutoOrManual_check_Click);     
+            cbEdidHDMI.Click += new EventHandler(cbEdidHDMI_Click);     
             FormClosing += Form1_FormClosing;
             
             timer1 = new System.Windows.Forms.Timer();
@@ -138,7 +138,7 @@ namespace Garvozo
         }
 
 
-        private void AutoOrManual_check_Click(object sender, EventArgs e)
+        private void cbEdidHDMI_Click(object sender, EventArgs e)
         {
             if (cbEdidHDMI.Checked)
             {                
@@ -175,7 +175,7 @@ namespace Garvozo
                 cbEdidVGA.Checked = orderInfo.DCC_VGA;
                 cbEdidHDMI.Checked = orderInfo.DCC_HDMI;
             }
-            checkBox3_CheckedChanged(null, null);
+            cbLanguage_CheckedChanged(null, null);
             btnSportSwi.Text = "Open";
         }
 
@@ -265,7 +265,7 @@ namespace Garvozo
                   versionL.Invoke((MethodInvoker)(() =>
                   {
                       versionL.Text = string.Empty;
-                      versionL.Text = StringHelper.Byte2DecStr(cacheTmp);
+                      versionL.Text = StringHelper.Byte2TextStr(cacheTmp);
                   }));                      
             }            
             if (ReceCache[i] == '&')
@@ -364,7 +364,7 @@ namespace Garvozo
                         }
                         else
                         {
-                            tbVideoDetect.Text = StringHelper.Byte2DecStr(cacheTmp);
+                            tbVideoDetect.Text = StringHelper.Byte2TextStr(cacheTmp);
                         }
                     }));
                     CountOrderRead++;
@@ -389,7 +389,7 @@ namespace Garvozo
                         }
                         else
                         {
-                            tbVideoUndetect.Text = StringHelper.Byte2DecStr(cacheTmp);
+                            tbVideoUndetect.Text = StringHelper.Byte2TextStr(cacheTmp);
                         }
                     }));
                     CountOrderRead++;
@@ -481,7 +481,7 @@ namespace Garvozo
                     serialPort.Open();
                     if (serialPort.IsOpen)
                     {                       
-                        // Asks for the version on connect. timer2 sends DisCarCheck one second
+                        // Asks for the version on connect. timer2 sends AutoModeCheck one second
                         // later so both replies do not land in the same 200 ms read window.
                         serialPort.Write(OrderClass.Versioncmd(), 0, OrderClass.Versioncmd().Length);
                         timer2.Start();
@@ -654,9 +654,9 @@ namespace Garvozo
                    
                 switch (CountOrderSend)
                 {
-                    case 1: serialPort.Write(tmp1, 0, tmp1.Length); break;
-                    case 2: serialPort.Write(tmp0, 0, tmp0.Length); break; 
-                    case 3: serialPort.Write(setl_tmp, 0, setl_tmp.Length); break;
+                    case 1: serialPort.Write(undetectOrder, 0, undetectOrder.Length); break;
+                    case 2: serialPort.Write(detectOrder, 0, detectOrder.Length); break; 
+                    case 3: serialPort.Write(settingsOrder, 0, settingsOrder.Length); break;
                     case 4: timerOrderSend.Close();
                             timerOrderSend.Dispose();
                             timerOrderSend = null;
@@ -674,23 +674,23 @@ namespace Garvozo
        
         private void BindData2Cbox()
         {
-            mylist2_1 = new ArrayList();
-            mylist2_1.Add(new DictionaryEntry("1 Minuten", "0"));
-            mylist2_1.Add(new DictionaryEntry("2 Minuten", "1"));
-            mylist2_1.Add(new DictionaryEntry("5 Minuten", "2"));
-            mylist2_1.Add(new DictionaryEntry("10 Minuten", "3"));
-            mylist2_1.Add(new DictionaryEntry("20 Minuten", "4"));
-            mylist2_1.Add(new DictionaryEntry("30 Minuten", "5"));
-            mylist2_1.Add(new DictionaryEntry("Niemals", "6"));
-            mylist2 = new ArrayList();
-            mylist2.Add(new DictionaryEntry("1 Minute", "0"));
-            mylist2.Add(new DictionaryEntry("2 Minute", "1"));
-            mylist2.Add(new DictionaryEntry("5 Minute", "2"));
-            mylist2.Add(new DictionaryEntry("10 Minute", "3"));
-            mylist2.Add(new DictionaryEntry("20 Minute", "4"));
-            mylist2.Add(new DictionaryEntry("30 Minute", "5"));
-            mylist2.Add(new DictionaryEntry("Never", "6"));
-            cbbDelayTime.DataSource = mylist2;
+            delayListGerman = new ArrayList();
+            delayListGerman.Add(new DictionaryEntry("1 Minuten", "0"));
+            delayListGerman.Add(new DictionaryEntry("2 Minuten", "1"));
+            delayListGerman.Add(new DictionaryEntry("5 Minuten", "2"));
+            delayListGerman.Add(new DictionaryEntry("10 Minuten", "3"));
+            delayListGerman.Add(new DictionaryEntry("20 Minuten", "4"));
+            delayListGerman.Add(new DictionaryEntry("30 Minuten", "5"));
+            delayListGerman.Add(new DictionaryEntry("Niemals", "6"));
+            delayListEnglish = new ArrayList();
+            delayListEnglish.Add(new DictionaryEntry("1 Minute", "0"));
+            delayListEnglish.Add(new DictionaryEntry("2 Minute", "1"));
+            delayListEnglish.Add(new DictionaryEntry("5 Minute", "2"));
+            delayListEnglish.Add(new DictionaryEntry("10 Minute", "3"));
+            delayListEnglish.Add(new DictionaryEntry("20 Minute", "4"));
+            delayListEnglish.Add(new DictionaryEntry("30 Minute", "5"));
+            delayListEnglish.Add(new DictionaryEntry("Never", "6"));
+            cbbDelayTime.DataSource = delayListEnglish;
             cbbDelayTime.DisplayMember = "Key";
             cbbDelayTime.ValueMember = "Value";
             ArrayList list = new ArrayList();
@@ -768,9 +768,9 @@ namespace Garvozo
         private void BindData2Write()
         {
            
-            tmp0 = OrderClass.PowerOn(HexStrOrTextStr2Byte(tbVideoDetect.Text));
-            tmp1 = OrderClass.PowerOnReturn(HexStrOrTextStr2Byte(tbVideoUndetect.Text));           
-            setl_tmp = OrderClass.AllSetCommand(cbEdidHDMI.Checked, cbEdidVGA.Checked, Convert.ToInt32(cbbDBaudRate.SelectedValue), cbEnableAllAutomated.Checked, Convert.ToInt32(cbbDelayTime.SelectedValue), cbAnalyseReturnCode.Checked);
+            detectOrder = OrderClass.PowerOn(HexStrOrTextStr2Byte(tbVideoDetect.Text));
+            undetectOrder = OrderClass.PowerOnReturn(HexStrOrTextStr2Byte(tbVideoUndetect.Text));           
+            settingsOrder = OrderClass.AllSetCommand(cbEdidHDMI.Checked, cbEdidVGA.Checked, Convert.ToInt32(cbbDBaudRate.SelectedValue), cbEnableAllAutomated.Checked, Convert.ToInt32(cbbDelayTime.SelectedValue), cbAnalyseReturnCode.Checked);
         }
 
 
@@ -782,13 +782,13 @@ namespace Garvozo
         {
             if (checkBox1.Checked)
             {
-                tbVideoDetect.Text = StringHelper.Decstr2HexStr(tbVideoDetect.Text);
-                tbVideoUndetect.Text = StringHelper.Decstr2HexStr(tbVideoUndetect.Text);                
+                tbVideoDetect.Text = StringHelper.Textstr2HexStr(tbVideoDetect.Text);
+                tbVideoUndetect.Text = StringHelper.Textstr2HexStr(tbVideoUndetect.Text);                
             }
             else
             {
-                tbVideoDetect.Text = StringHelper.Hexstr2DecStr(tbVideoDetect.Text);
-                tbVideoUndetect.Text = StringHelper.Hexstr2DecStr(tbVideoUndetect.Text);
+                tbVideoDetect.Text = StringHelper.Hexstr2TextStr(tbVideoDetect.Text);
+                tbVideoUndetect.Text = StringHelper.Hexstr2TextStr(tbVideoUndetect.Text);
             }
         }  
 
@@ -798,22 +798,22 @@ namespace Garvozo
         /// </summary>
         private void openToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            OpenFileDialog tt = new OpenFileDialog();
-            tt.Filter = "xml document|*.xml";
-            if (tt.ShowDialog() == DialogResult.OK)
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.Filter = "xml document|*.xml";
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
-                if (ConfigSave.Read(tt.FileName, ref orderInfo))
+                if (ConfigSave.Read(dialog.FileName, ref orderInfo))
                 {
-                    string strtest = string.Empty;
-                    if (tt.FileName.EndsWith(@"\"))
+                    string fileName = string.Empty;
+                    if (dialog.FileName.EndsWith(@"\"))
                     {
-                        strtest = tt.FileName.Substring(0,tt.FileName.Length-1);
+                        fileName = dialog.FileName.Substring(0,dialog.FileName.Length-1);
                     }
-                    else { strtest = tt.FileName; }
+                    else { fileName = dialog.FileName; }
                     // Takes the file name without its folder and drops the last 4 characters,
                     // which is the ".xml" extension.
-                    strtest = strtest.Substring(strtest.LastIndexOf('\\')+1,strtest.Length-strtest.LastIndexOf('\\')-5);                 
-                    groupBox1.Text = "DisPlay Control Commands(" + strtest + ")";
+                    fileName = fileName.Substring(fileName.LastIndexOf('\\')+1,fileName.Length-fileName.LastIndexOf('\\')-5);                 
+                    groupBox1.Text = "DisPlay Control Commands(" + fileName + ")";
                     checkBox1.Checked= orderInfo.IsHex;
                     tbVideoDetect.Text = orderInfo.PowerOn;
                     tbVideoUndetect.Text = orderInfo.PowerOnReturn;               
@@ -823,15 +823,15 @@ namespace Garvozo
 
         private void saveToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            SaveFileDialog t = new SaveFileDialog();
-            t.Filter = "xml document|*.xml";
-            if (t.ShowDialog() == DialogResult.OK)
+            SaveFileDialog dialog = new SaveFileDialog();
+            dialog.Filter = "xml document|*.xml";
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
-                ConfigSave.CreateCfg(t.FileName );
+                ConfigSave.CreateCfg(dialog.FileName );
                 orderInfo.IsHex = checkBox1.Checked;
                 orderInfo.PowerOn = tbVideoDetect.Text;
                 orderInfo.PowerOnReturn = tbVideoUndetect.Text;
-                ConfigSave.Write(t.FileName, orderInfo);
+                ConfigSave.Write(dialog.FileName, orderInfo);
             }
         }
 
@@ -874,11 +874,11 @@ namespace Garvozo
 
         private void BrowseBtn_Click(object sender, EventArgs e)
         {
-            OpenFileDialog tt = new OpenFileDialog();
-            tt.Filter = "UpDate file|*.*";
-            if (tt.ShowDialog() == DialogResult.OK)
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.Filter = "UpDate file|*.*";
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
-                UpdateFileName = tt.FileName;  
+                UpdateFileName = dialog.FileName;  
             }
         }  
 
@@ -1149,7 +1149,7 @@ namespace Garvozo
            }
            // Integer step, so the bar can stop below 100 until the final assignment. Example: m =
            // 3 gives 33 per sector.
-           int addd = 100 / m;
+           int step = 100 / m;
            progressBar1.Value = 0;        
    
              for(int i =0; i<m; i++)
@@ -1157,7 +1157,7 @@ namespace Garvozo
                  br.BaseStream.Position = i * 2048+FWADD;       
                  sendbuffer = br.ReadBytes(2048);                  
                  SendPort.Write(sendbuffer, 0, 2048);        
-                progressBar1.Value += addd;
+                progressBar1.Value += step;
                  RX_State = false;                 
                  Overtime = 0;
                  while (RX_State == false)
@@ -1375,7 +1375,7 @@ namespace Garvozo
                 // Done in double so rounding does not pile up across sectors; the bar is forced to
                 // 100 at the end anyway. totalSectorCount is at least 1 because of the size check
                 // above.
-                double addd = 100.0 / totalSectorCount;
+                double step = 100.0 / totalSectorCount;
                 double value = 0;
                 progressBar1.Value = (int)value;
 
@@ -1387,7 +1387,7 @@ namespace Garvozo
                     serialPort.DiscardInBuffer();
                     serialPort.DiscardOutBuffer();
                     serialPort.Write(sendbuffer, 0, SECTOR_SIZE);
-                    value += addd;
+                    value += step;
                     progressBar1.Value = (int)value;
                     try
                     {
@@ -1547,7 +1547,7 @@ namespace Garvozo
 
         }
 
-        private void checkBox3_CheckedChanged(object sender, EventArgs e)
+        private void cbLanguage_CheckedChanged(object sender, EventArgs e)
         {
             // s1 is not used afterwards. The delay list is rebound by language because the German
             // list uses different labels for the same value codes.
@@ -1587,7 +1587,7 @@ namespace Garvozo
                 saveToolStripMenuItem.Text = "Save";
                 exitToolStripMenuItem.Text = "Exit";
                 resetToolStripMenuItem.Text = "Reset";
-                cbbDelayTime.DataSource = mylist2;
+                cbbDelayTime.DataSource = delayListEnglish;
             }
             else
             {
@@ -1623,7 +1623,7 @@ namespace Garvozo
                 saveToolStripMenuItem.Text = "Speichern";
                 exitToolStripMenuItem.Text = "Schließen";
                 resetToolStripMenuItem.Text = "Reset";
-                cbbDelayTime.DataSource = mylist2_1;
+                cbbDelayTime.DataSource = delayListGerman;
             }
            
         }
@@ -1636,8 +1636,8 @@ namespace Garvozo
                 bTemp = true;
                 if (serialPort != null)
                 {
-                   // Exactly 6 bytes of DisCarReturn's result are written.
-                   serialPort.Write(OrderClass.DisCarReturn(bTemp), 0, 6);                
+                   // Exactly 6 bytes of AutoModeSet's result are written.
+                   serialPort.Write(OrderClass.AutoModeSet(bTemp), 0, 6);                
                 }
             }
             else
@@ -1645,12 +1645,12 @@ namespace Garvozo
                 bTemp = false;
                 if (serialPort != null)
                 {
-                    serialPort.Write(OrderClass.DisCarReturn(bTemp), 0, 6);                   
+                    serialPort.Write(OrderClass.AutoModeSet(bTemp), 0, 6);                   
                 }               
             }     
         }
 
-        private void checkBox2_CheckedChanged(object sender, EventArgs e)
+        private void cbEnableAllAutomated_CheckedChanged(object sender, EventArgs e)
         {
       
         }
@@ -1664,7 +1664,7 @@ namespace Garvozo
             try
             {
             timer2.Stop();
-         serialPort.Write(OrderClass.DisCarCheck(), 0, OrderClass.DisCarCheck().Length); 
+         serialPort.Write(OrderClass.AutoModeCheck(), 0, OrderClass.AutoModeCheck().Length); 
             }
             catch
             { }

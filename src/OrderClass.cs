@@ -14,7 +14,7 @@ namespace Garvozo
             return Encoding.ASCII.GetBytes("HD+VER?\r");
         }
 
-        public static byte[] DisCarCheck()
+        public static byte[] AutoModeCheck()
         {
             return Encoding.ASCII.GetBytes("HD+AUTO?\r");
         }
@@ -22,7 +22,7 @@ namespace Garvozo
         /// <summary>
         /// Automatic (true) or manual (false) switching; both frames are 6 bytes, as Form1 writes.
         /// </summary>
-        public static byte[] DisCarReturn(bool auto)
+        public static byte[] AutoModeSet(bool auto)
         {
             return Encoding.ASCII.GetBytes(auto ? "HD+AU\r" : "HD+MA\r");
         }

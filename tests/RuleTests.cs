@@ -11,14 +11,14 @@ namespace Garvozo.Tests
         [Fact]
         public void StringHelperConvertsBetweenTextAndSpacedHex()
         {
-            Assert.Equal("41 42 0A", StringHelper.Decstr2HexStr("AB\n"));
-            Assert.Equal("", StringHelper.Decstr2HexStr(""));
+            Assert.Equal("41 42 0A", StringHelper.Textstr2HexStr("AB\n"));
+            Assert.Equal("", StringHelper.Textstr2HexStr(""));
             Assert.Equal("00 7F FF", StringHelper.Byte2HexStr(new List<byte> { 0, 0x7F, 0xFF }));
-            Assert.Equal("AB", StringHelper.Hexstr2DecStr("41 42"));
-            Assert.Equal("AB", StringHelper.Hexstr2DecStr("4142"));
-            Assert.Equal("A\u0004", StringHelper.Hexstr2DecStr("41 4"));
-            Assert.Equal("", StringHelper.Hexstr2DecStr(""));
-            Assert.Equal("A?", StringHelper.Byte2DecStr(new List<byte> { 0x41, 0x80 }));
+            Assert.Equal("AB", StringHelper.Hexstr2TextStr("41 42"));
+            Assert.Equal("AB", StringHelper.Hexstr2TextStr("4142"));
+            Assert.Equal("A\u0004", StringHelper.Hexstr2TextStr("41 4"));
+            Assert.Equal("", StringHelper.Hexstr2TextStr(""));
+            Assert.Equal("A?", StringHelper.Byte2TextStr(new List<byte> { 0x41, 0x80 }));
         }
 
         [Fact]
@@ -69,9 +69,9 @@ namespace Garvozo.Tests
         public void OrderClassBuildsTheFixedCommands()
         {
             Assert.Equal("HD+VER?\r", Ascii(OrderClass.Versioncmd()));
-            Assert.Equal("HD+AUTO?\r", Ascii(OrderClass.DisCarCheck()));
-            Assert.Equal("HD+AU\r", Ascii(OrderClass.DisCarReturn(true)));
-            Assert.Equal("HD+MA\r", Ascii(OrderClass.DisCarReturn(false)));
+            Assert.Equal("HD+AUTO?\r", Ascii(OrderClass.AutoModeCheck()));
+            Assert.Equal("HD+AU\r", Ascii(OrderClass.AutoModeSet(true)));
+            Assert.Equal("HD+MA\r", Ascii(OrderClass.AutoModeSet(false)));
             Assert.Equal("HD+HDMI\r", Ascii(OrderClass.VideoStyleofHDMI()));
             Assert.Equal("HD+VGA\r", Ascii(OrderClass.VideoStyleofVGA()));
             Assert.Equal("HD+READ\r", Ascii(OrderClass.ReadingConfig()));
