@@ -171,9 +171,9 @@ namespace Garvozo
                         case "DCC_VGA":
                             // Only the exact text "True", as written by bool.ToString in Write,
                             // gives true. Anything else, empty included, gives false.
-                            orderInfo.DCC_VGA = node.InnerText == "True" ? true : false; break;
+                            orderInfo.DCC_VGA = node.InnerText == "True"; break;
                         case "DCC_HDMI":
-                            orderInfo.DCC_HDMI = node.InnerText == "True" ? true : false; break;
+                            orderInfo.DCC_HDMI = node.InnerText == "True"; break;
                         default:
                             break;
                     }

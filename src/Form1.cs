@@ -277,8 +277,8 @@ namespace Garvozo
                         
                         // A '0' digit means internal EDID is on for HDMI and VGA, but for the
                         // automation and return-code flags below '0' means off.
-                        cbEdidHDMI.Checked = ReceCache[i + 6] == '0' ? true : false;
-                        cbEdidVGA.Checked = ReceCache[i + 7] == '0' ? true : false;
+                        cbEdidHDMI.Checked = ReceCache[i + 6] == '0';
+                        cbEdidVGA.Checked = ReceCache[i + 7] == '0';
                      
                         // The digit is used directly as cbbDBaudRate's ValueMember. That mapping
                         // is not in speed order; for example "0" is 19200 and "6" is 115200 (see
@@ -313,7 +313,7 @@ namespace Garvozo
                                 cbbDBaudRate.SelectedValue = "8";                                                              
                                 break;
                         }                       
-                        cbEnableAllAutomated.Checked = ReceCache[i + 9] == '0' ? false : true;                  
+                        cbEnableAllAutomated.Checked = ReceCache[i + 9] != '0';                  
                         switch ((char)ReceCache[i + 10])
                         {
                             case ('0'):                            
@@ -338,7 +338,7 @@ namespace Garvozo
                                 cbbDelayTime.SelectedValue = "6";                               
                                 break;
                         }                      
-                        cbAnalyseReturnCode.Checked = ReceCache[i + 11] == '0' ? false : true;                   
+                        cbAnalyseReturnCode.Checked = ReceCache[i + 11] != '0';                   
                     }));
                     CountOrderRead++;
                 }
@@ -346,8 +346,8 @@ namespace Garvozo
                 {
                     // Length is two ASCII digits. Example: "12" gives 1*10 + 2 = 12 bytes, read
                     // from index 7 up to 19.
-                    int a1 = Convert.ToInt32(ReceCache[i + 4]) - 48;
-                    int a2 = Convert.ToInt32(ReceCache[i + 5]) - 48;
+                    int a1 = ReceCache[i + 4] - '0';
+                    int a2 = ReceCache[i + 5] - '0';
                     int index = i + 7;
                     List<byte> cacheTmp = new List<byte>();
                     while (index < 7 + a2 + a1 * 10)
@@ -371,8 +371,8 @@ namespace Garvozo
                 }
                 else if (ReceCache[i + 1] == '2' && ReceCache[i + 2] == 'C')
                 {
-                    int a1 = Convert.ToInt32(ReceCache[i + 4]) - 48;
-                    int a2 = Convert.ToInt32(ReceCache[i + 5]) - 48;
+                    int a1 = ReceCache[i + 4] - '0';
+                    int a2 = ReceCache[i + 5] - '0';
                     int index = i + 7;
                     List<byte> cacheTmp = new List<byte>();
                     while (index < (7 + a2 + a1 * 10))
@@ -1054,7 +1054,7 @@ namespace Garvozo
             catch (Exception ex)
             {
             }
-            if ((length > FWADD) && (length > 2048))
+            if ((length > FWADD) && (length > SECTOR_SIZE))
             {
                 length -= FWADD;
             }
@@ -1089,12 +1089,12 @@ namespace Garvozo
           
            // m full 2048-byte sectors plus an n-byte tail. If m is 0, the 100 / m below divides by
            // zero.
-           int m = length / 2048;
-           int n = length % 2048;
+           int m = length / SECTOR_SIZE;
+           int n = length % SECTOR_SIZE;
            // ASCII reset command with CR. The 2 s wait gives the device time to restart before the
            // port is reopened at 115200.
            var cmddata = new byte[] { 72, 68, 43, 82, 69, 83, 69, 84, 13 };//"HD+RESET"
-           SendPort.Write(cmddata, 0, 9);         
+           SendPort.Write(cmddata, 0, cmddata.Length);         
            Thread.Sleep(1000 * 2);         
            SendPort.Close();
            SendPort.Dispose();                             
@@ -1123,7 +1123,7 @@ namespace Garvozo
 
            // Same length rule as in UpFirmware: length + (2048 - n) + 6, sent most significant
            // byte first below.
-           byte[] filelength = BitConverter.GetBytes(length + (2048 - n) + 6);
+           byte[] filelength = BitConverter.GetBytes(length + (SECTOR_SIZE - n) + 6);
            byte[] filelength2 = new byte[4];
            filelength2[0] = filelength[3];
            filelength2[1] = filelength[2];
@@ -1154,9 +1154,9 @@ namespace Garvozo
    
              for(int i =0; i<m; i++)
              {
-                 br.BaseStream.Position = i * 2048+FWADD;       
-                 sendbuffer = br.ReadBytes(2048);                  
-                 SendPort.Write(sendbuffer, 0, 2048);        
+                 br.BaseStream.Position = i * SECTOR_SIZE+FWADD;       
+                 sendbuffer = br.ReadBytes(SECTOR_SIZE);                  
+                 SendPort.Write(sendbuffer, 0, SECTOR_SIZE);        
                 progressBar1.Value += step;
                  RX_State = false;                 
                  Overtime = 0;
@@ -1176,11 +1176,11 @@ namespace Garvozo
                  }
 
              }          
-                    br.BaseStream.Position = m * 2048+FWADD;            
+                    br.BaseStream.Position = m * SECTOR_SIZE+FWADD;            
                     sendbuffer = br.ReadBytes(n);                                  
                     SendPort.Write(sendbuffer, 0, n);
-                    sendbuffer = new byte[2048 - n];
-                    SendPort.Write(sendbuffer, 0, 2048 - n);
+                    sendbuffer = new byte[SECTOR_SIZE - n];
+                    SendPort.Write(sendbuffer, 0, SECTOR_SIZE - n);
                 
                     // RX_State is not cleared before this wait, so an "OK" left over from the last
                     // full sector can satisfy it at once.
@@ -1256,7 +1256,7 @@ namespace Garvozo
                 // device drops into its loader after this, so the port is closed and reopened at
                 // 115200 no matter which baud rate the user picked.
                 byte[] cmddata = new byte[] { 72, 68, 43, 82, 69, 83, 69, 84, 13 };//"HD+RESET\r"
-                serialPort.Write(cmddata, 0, 9);
+                serialPort.Write(cmddata, 0, cmddata.Length);
                 Thread.Sleep(1000);
                 CloseSerialPort();
                 try
@@ -1630,22 +1630,19 @@ namespace Garvozo
 
         private void checkBox5_CheckedChanged(object sender, EventArgs e)
         {
-            bool bTemp;
             if (checkBox5.Checked )
             {
-                bTemp = true;
                 if (serialPort != null)
                 {
                    // Exactly 6 bytes of AutoModeSet's result are written.
-                   serialPort.Write(OrderClass.AutoModeSet(bTemp), 0, 6);                
+                   serialPort.Write(OrderClass.AutoModeSet(true), 0, 6);                
                 }
             }
             else
             {
-                bTemp = false;
                 if (serialPort != null)
                 {
-                    serialPort.Write(OrderClass.AutoModeSet(bTemp), 0, 6);                   
+                    serialPort.Write(OrderClass.AutoModeSet(false), 0, 6);                   
                 }               
             }     
         }
